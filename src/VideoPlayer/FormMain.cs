@@ -211,7 +211,7 @@ namespace VideoPlayer
         /// | 退出 | Alt + Q | Ctrl + Q |      |   |
         /// -------------------------------------------
         /// </remarks>
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
             bool existStep = false;
             bool existKey = false;
@@ -769,7 +769,7 @@ namespace VideoPlayer
         /// </summary>
         private int GetVolume()
         {
-            return VolumeControl.GetVolume();
+            return PC_VolumeControl.VolumeControl.GetVolume();
         }
 
         /// <summary>
@@ -779,7 +779,7 @@ namespace VideoPlayer
         /// <remarks>value 取值0~65535</remarks>
         private void SetVolume(int value)
         {
-            VolumeControl.SetVolume(value);
+            PC_VolumeControl.VolumeControl.SetVolume(value);
         }
         #endregion
 

@@ -5,7 +5,6 @@ using VideoPlayer.HMV;
 using System.Text;
 using VideoPlayer.Resources;
 
-using IrisSkin2;
 using System.Runtime.InteropServices;
 
 namespace VideoPlayer

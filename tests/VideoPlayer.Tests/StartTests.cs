@@ -1,0 +1,30 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using VideoPlayer;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void StartListsTheVideoFolderPlaysTheArgumentAndRegistersHmv()
+    {
+        string dir = Ui.NewFolder();
+        string first = Ui.Hmv(dir, "cam01", 2);
+        string second = Ui.Hmv(dir, "cam02", 75);
+
+        using (FormMain form = Ui.Start(dir, second))
+        {
+            ListBox playList = Ui.Get<ListBox>(form, "playList");
+            Assert.Equal(new[] { "cam01", "cam02" }, playList.Items.Cast<object>().Select(i => i.ToString()).OrderBy(n => n));
+            Assert.Equal("正在播放", Ui.Get<Label>(form, "txtStatus").Text);
+            Assert.Equal("00:01:15", Ui.Get<Label>(form, "lbTotalTime").Text);
+            Assert.Equal(75, Ui.Get<TrackBar>(form, "tbPosition").Maximum);
+        }
+
+        Assert.Equal("hmvfile", Registry.ClassesRoot.OpenSubKey(".hmv").GetValue(""));
+        Assert.Equal("\"" + Application.ExecutablePath + "\" \"%1\"",
+            Registry.ClassesRoot.OpenSubKey(@"hmvfile\shell\open\command").GetValue(""));
+    }
+}
