@@ -555,6 +555,7 @@ namespace VideoPlayer
             axHMMediaPlayer1.GetVideoPos -= _VideoProgressChangeCallBack;
 
             this.axHMMediaPlayer1.Pause();
+            _pause = true;
         }
 
         private void tbPosition_MouseUp(object sender, MouseEventArgs e)
@@ -564,8 +565,7 @@ namespace VideoPlayer
                 int value = this.tbPosition.Value;
                 Int16 pos = (Int16)(value * _totalTime / (this.tbPosition.Maximum - this.tbPosition.Minimum));
                 this.MoveTo(pos);
-                // TogglePlay flips between pause and resume according to _pause; the Pause call in
-                // MouseDown does not change that flag.
+                // MouseDown marked the player paused, so TogglePlay resumes it.
                 TogglePlay();
             }
             catch (Exception)

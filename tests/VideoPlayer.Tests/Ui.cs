@@ -80,7 +80,7 @@ static class Ui
 
     /// <summary>
     /// Runs action; each modal dialog it opens is handed to answer, which must close it.
-    /// Returns the dialogs' captions in the order they opened.
+    /// Returns what each dialog said (a message box's message, another form's caption) in order.
     /// </summary>
     public static List<string> Dialogs(Action action, Action<Form> answer)
     {
@@ -92,7 +92,8 @@ static class Ui
             Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
             if (dialog == null) return;
             handled.Add(dialog);
-            seen.Add(dialog.Text);
+            FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            seen.Add(message != null ? (string)message.GetValue(dialog) : dialog.Text);
             answer(dialog);
         };
         timer.Start();
