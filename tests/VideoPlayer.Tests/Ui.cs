@@ -6,9 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using AxHMMediaPlayerLib;
 using VideoPlayer;
-using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Starts FormMain as Program does and drives it as a user would: keys, clicks, dialogs.

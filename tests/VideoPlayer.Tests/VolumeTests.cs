@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Forms;
+using Volume = PC_VolumeControl.VolumeControl;
+using VideoPlayer;
+using Xunit;
+
+public class VolumeTests
+{
+    [Fact]
+    public void TheSliderSetsTheMasterVolumeAndTheNextStartShowsIt()
+    {
+        using (FormMain form = Ui.Start(""))
+        {
+            TrackBar slider = Ui.Get<TrackBar>(form, "tbVolume");
+            slider.Value = 40000;
+            Ui.Call(form, "tbVolume_Scroll", slider, EventArgs.Empty);
+        }
+        Assert.Equal(40000, Volume.GetVolume());
+
+        using (FormMain form = Ui.Start(""))
+        {
+            Assert.Equal(40000, Ui.Get<TrackBar>(form, "tbVolume").Value);
+        }
+    }
+
+    [Fact]
+    public void SetVolumeClampsToTheControlsBounds()
+    {
+        Ui.NewFolder(); // the mixer's level file is the tests' own
+        Volume.SetVolume(70000);
+        Assert.Equal(65535, Volume.GetVolume());
+        Volume.SetVolume(-5);
+        Assert.Equal(0, Volume.GetVolume());
+    }
+}
