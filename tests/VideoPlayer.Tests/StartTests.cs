@@ -27,4 +27,33 @@ public class StartTests
         Assert.Equal("\"" + Application.ExecutablePath + "\" \"%1\"",
             Registry.ClassesRoot.OpenSubKey(@"hmvfile\shell\open\command").GetValue(""));
     }
+
+    [Fact]
+    public void MainWithoutTheControlsRegistrationShowsItsMessageAndStillOpensTheWindow()
+    {
+        RegistryKey clsid = Registry.ClassesRoot.CreateSubKey(@"CLSID\{672237EB-2F31-4B24-9A0E-11D18BCC6BC5}");
+        clsid.DeleteSubKeyTree("InprocServer32", false);
+        bool opened = false;
+        Timer quit = new Timer { Interval = 100 };
+        quit.Tick += delegate
+        {
+            foreach (FormMain main in Application.OpenForms.OfType<FormMain>().ToArray())
+            {
+                opened = true;
+                main.Close();
+            }
+        };
+        quit.Start();
+        try
+        {
+            var said = Ui.Dialogs(() => typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }), d => d.Close());
+            Assert.Equal(new[] { "控件注册失败，程序可能不能正常运行。\r\n请重新运行安装程序。" }, said);
+            Assert.True(opened);
+        }
+        finally
+        {
+            quit.Dispose();
+            clsid.CreateSubKey("InprocServer32");
+        }
+    }
 }
