@@ -91,7 +91,7 @@ namespace AxHMMediaPlayerLib
 
         public void MovePos(short seconds)
         {
-            position = (uint)Math.Max((short)0, seconds);
+            position = (uint)seconds;
         }
 
         public int GetTotalSecond()
