@@ -209,6 +209,7 @@ namespace VideoPlayer
         /// | 停止 | Alt + T  | Ctrl + T |      |   |
         /// | 打开 | Alt + O  | Ctrl + O |      |   |
         /// | 退出 | Alt + Q | Ctrl + Q |      |   |
+        /// | 帮助 | F1      |          |      |   |
         /// -------------------------------------------
         /// </remarks>
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
@@ -267,6 +268,12 @@ namespace VideoPlayer
                 case Keys.Q | Keys.Control:
                 case Keys.Q | Keys.Alt:
                     this.Close();
+                    return true;
+                #endregion
+                #region 帮助
+                case Keys.F1:
+                    // Taken here, whatever control has the focus, so the key opens the help once.
+                    this.OnHelpRequested(new HelpEventArgs(MousePosition));
                     return true;
                 #endregion
 

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -10,16 +9,18 @@ using Xunit;
 public class ShellTests
 {
     [Fact]
-    public void F1OpensTheHelpDialog()
+    public void F1OpensTheHelpDialogOnce()
     {
         using (FormMain form = Ui.Start(""))
         {
-            var said = Ui.Dialogs(() => Ui.Call(form, "OnHelpRequested", new HelpEventArgs(Point.Empty)), d =>
+            bool handled = false;
+            var said = Ui.Dialogs(() => handled = Ui.Key(form, Keys.F1), d =>
             {
                 Assert.IsType<FormHelp>(d);
                 Assert.Contains("Ctrl + P", Ui.Get<Label>(d, "lbKeys").Text);
                 Ui.Get<Button>(d, "btnClose").PerformClick();
             });
+            Assert.True(handled);
             Assert.Equal(new[] { "快捷键" }, said);
         }
     }
