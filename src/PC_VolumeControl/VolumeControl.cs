@@ -56,6 +56,7 @@ else
 {
 rc = false;
 }
+Marshal.FreeCoTaskMem(mxlc.pamxctrl);
 
 int detSize = Marshal.SizeOf(typeof(global::VolumeControl.Library.Structs.VolumeStructs.MixerDetails));
 int unSize = Marshal.SizeOf(typeof(global::VolumeControl.Library.Structs.VolumeStructs.UnsignedMixerDetails));
@@ -72,10 +73,15 @@ mxd.cbDetails = unSize;
 hr = global::VolumeControl.Library.Win32.PCWin32.mixerGetControlDetailsA(i, ref mxd,
 global::VolumeControl.Library.Win32.MSMixer.MIXER_GETCONTROLDETAILSF_VALUE);
 
-
+// The value is read only from the control that was found, once the mixer has filled it in;
+// otherwise currVolume stays -1.
+if (rc && hr == global::VolumeControl.Library.Win32.MSMixer.MMSYSERR_NOERROR)
+{
 un = (_VolumeStructs.UnsignedMixerDetails)Marshal.PtrToStructure(mxd.paDetails,
 typeof(_VolumeStructs.UnsignedMixerDetails));
 currVolume = un.dwValue;
+}
+Marshal.FreeCoTaskMem(mxd.paDetails);
 return rc;
 }
 rc = false;
@@ -103,6 +109,7 @@ Marshal.StructureToPtr(un, mxd.paDetails, false);
 
 hr = global::VolumeControl.Library.Win32.PCWin32.mixerSetControlDetails(i, ref mxd,
 global::VolumeControl.Library.Win32.MSMixer.MIXER_SETCONTROLDETAILSF_VALUE);
+Marshal.FreeCoTaskMem(mxd.paDetails);
 if (hr == global::VolumeControl.Library.Win32.MSMixer.MMSYSERR_NOERROR)
 rc = true;
 else
@@ -130,7 +137,7 @@ GetMixer(mixer, 4,
 MIXERCONTROL_CONTROLTYPE_VOLUME, out mixerControl, out currVol);
 global::VolumeControl.Library.Win32.PCWin32.mixerClose(mixer);
 
-// -1 means the mixer line could not be read; otherwise this is the raw control value.
+// -1 means the volume control could not be read; otherwise this is the raw control value.
 return currVol;
 }
 
@@ -151,8 +158,10 @@ global::VolumeControl.Library.Win32.PCWin32.mixerOpen(out mixer, 0, 0, 0, 0);
 int MIXERCONTROL_CONTROLTYPE_VOLUME =
 global::VolumeControl.Library.Win32.MSMixer.MIXERCONTROL_CONTROLTYPE_VOLUME | global::VolumeControl.Library.Win32.MSMixer.MIXERCONTROL_CT_CLASS_FADER;
 
-GetMixer(mixer, 4,
-MIXERCONTROL_CONTROLTYPE_VOLUME, out mixerControl, out currVol);
+// Nothing is set when the volume control is not found.
+if (GetMixer(mixer, 4,
+MIXERCONTROL_CONTROLTYPE_VOLUME, out mixerControl, out currVol))
+{
 // Clamps to the control's own range. With a range of 0..65535, 70000 becomes 65535 and -5 becomes
 // 0.
 if (volumeLevel > mixerControl.lMaximum)
@@ -161,6 +170,7 @@ else if (volumeLevel < mixerControl.lMinimum)
 volumeLevel = mixerControl.lMinimum;
 
 SetMixer(mixer, mixerControl, volumeLevel);
+}
 
 GetMixer(mixer, 4,
 MIXERCONTROL_CONTROLTYPE_VOLUME, out mixerControl, out currVol);

@@ -32,4 +32,12 @@ public class VolumeTests
         Volume.SetVolume(-5);
         Assert.Equal(0, Volume.GetVolume());
     }
+
+    [Fact]
+    public void AControlTheMixerLineLacksReadsAsMinusOne()
+    {
+        object[] args = { 0, 4, 0x50030002, null, null }; // mixer 0, speakers, not the volume control
+        Assert.False((bool)Ui.Call(new Volume(), "GetMixer", args));
+        Assert.Equal(-1, args[4]);
+    }
 }
