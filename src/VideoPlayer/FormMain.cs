@@ -351,8 +351,8 @@ namespace VideoPlayer
 
         protected override void OnHelpButtonClicked(CancelEventArgs e)
         {
-            FormHelp helpDlg = new FormHelp();
-            helpDlg.ShowDialog((IWin32Window)this);
+            using (FormHelp helpDlg = new FormHelp())
+                helpDlg.ShowDialog((IWin32Window)this);
             // Cancelling stops the form from entering the question-mark help mode after the dialog
             // closes.
             e.Cancel = true;
@@ -361,8 +361,8 @@ namespace VideoPlayer
 
         protected override void OnHelpRequested(HelpEventArgs hevent)
         {
-            FormHelp helpDlg = new FormHelp();
-            helpDlg.ShowDialog((IWin32Window)this);
+            using (FormHelp helpDlg = new FormHelp())
+                helpDlg.ShowDialog((IWin32Window)this);
             // Marked handled so the request does not bubble to a parent.
             hevent.Handled = true;
             base.OnHelpRequested(hevent);
@@ -460,8 +460,10 @@ namespace VideoPlayer
             {
                 this.PlayFile(file);
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Language.Error);
+            }
             #endregion
         }
 
@@ -495,8 +497,9 @@ namespace VideoPlayer
                     PlayFile(fileName);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Language.Error);
             }
         }
 
@@ -548,8 +551,9 @@ namespace VideoPlayer
                             PlayFile(file);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message, Language.Error);
                     }
                 }
             }
@@ -743,7 +747,7 @@ namespace VideoPlayer
                 {
                     axHMMediaPlayer1.ExitFile();
                     _playSpeed = 0;
-                    btnPlay.Text = Language.Playing;
+                    btnPlay.Text = Language.Play;
                     txtStatus.Text = string.Empty;
                     _playing = false;
                 }

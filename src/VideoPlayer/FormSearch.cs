@@ -115,7 +115,7 @@ namespace VideoPlayer
 			DateTime startTime	= dtpStartTime.Value;
 			DateTime endTime		= dtpEndTime.Value;
 
-			string[] files		= Directory.GetFiles(path, "*.hmv", System.IO.SearchOption.AllDirectories);
+			string[] files		= GetReadableFiles(path);
 			searchedFiles			= new System.Collections.Generic.Dictionary<string,HmVideoFileHeadStruct>();
 			Encoding encoding	= Encoding.ASCII;
 
@@ -192,6 +192,27 @@ namespace VideoPlayer
 				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}
+		}
+
+		/// <summary>
+		/// The .hmv files in folder and all its subfolders. A subfolder that cannot be read is
+		/// skipped, so the files that can be read are still listed.
+		/// </summary>
+		private static string[] GetReadableFiles(string folder)
+		{
+			System.Collections.Generic.List<string> files = new System.Collections.Generic.List<string>();
+			try
+			{
+				files.AddRange(Directory.GetFiles(folder, "*.hmv"));
+				foreach(string subFolder in Directory.GetDirectories(folder))
+				{
+					files.AddRange(GetReadableFiles(subFolder));
+				}
+			}
+			catch(UnauthorizedAccessException)
+			{
+			}
+			return files.ToArray();
 		}
 
 		/// <summary>

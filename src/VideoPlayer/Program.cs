@@ -24,11 +24,11 @@ namespace VideoPlayer
 		[DllImport("user32")]
 		internal static extern int SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, ref COPYDATASTRUCT lParam);
 
-		[DllImport("User32.dll")]
+		[DllImport("User32.dll", CharSet = CharSet.Unicode)]
 		private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
 
 		[DllImport("HMMediaPlayer.ocx")]
-		private static extern void DllRegisterServer();
+		private static extern int DllRegisterServer();
 
 		[DllImport("HMMediaPlayer.ocx")]
 		private static extern void DllUnregisterServer();
@@ -70,7 +70,8 @@ namespace VideoPlayer
 					{
 						try
 						{
-							DllRegisterServer();
+							// A failed HRESULT is thrown, so it shows the message as a missing DLL does.
+							Marshal.ThrowExceptionForHR(DllRegisterServer());
 						}
 						catch
 						{
@@ -86,8 +87,8 @@ namespace VideoPlayer
 
 					if(!string.IsNullOrEmpty(cmd) && File.Exists(cmd))
 					{
-						IntPtr hMain	= FindWindow("WindowsForms10.Window.8.app.0.378734a", null);
-						// If no window with that class is found, nothing is sent and the path is
+						IntPtr hMain	= FindWindow(null, new System.ComponentModel.ComponentResourceManager(typeof(FormMain)).GetString("$this.Text"));
+						// If no window with FormMain's title is found, nothing is sent and the path is
 						// dropped.
 						if(hMain != IntPtr.Zero)
 						{
@@ -147,6 +148,7 @@ namespace VideoPlayer
 
 		private static void OnApplicationThreadException(object sender, ThreadExceptionEventArgs e)
 		{
+			MessageBox.Show(e.Exception.Message, Resources.Language.Error);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -28,8 +29,14 @@ public class StartTests
             Registry.ClassesRoot.OpenSubKey(@"hmvfile\shell\open\command").GetValue(""));
     }
 
+    private static void Fail(object sender, PaintEventArgs e)
+    {
+        ((Form)sender).Paint -= Fail;
+        throw new InvalidOperationException("出错了");
+    }
+
     [Fact]
-    public void MainWithoutTheControlsRegistrationShowsItsMessageAndStillOpensTheWindow()
+    public void MainWithoutTheControlsRegistrationShowsItsMessageAndStillOpensTheWindowWhichReportsErrors()
     {
         RegistryKey clsid = Registry.ClassesRoot.CreateSubKey(@"CLSID\{672237EB-2F31-4B24-9A0E-11D18BCC6BC5}");
         clsid.DeleteSubKeyTree("InprocServer32", false);
@@ -37,17 +44,20 @@ public class StartTests
         Timer quit = new Timer { Interval = 100 };
         quit.Tick += delegate
         {
+            if (Application.OpenForms.Cast<Form>().Any(f => f.Modal)) return;
             foreach (FormMain main in Application.OpenForms.OfType<FormMain>().ToArray())
             {
+                // First an error on the window's thread, then quit.
+                if (opened) main.Close();
+                else { main.Paint += Fail; main.Invalidate(); }
                 opened = true;
-                main.Close();
             }
         };
         quit.Start();
         try
         {
             var said = Ui.Dialogs(() => typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }), d => d.Close());
-            Assert.Equal(new[] { "控件注册失败，程序可能不能正常运行。\r\n请重新运行安装程序。" }, said);
+            Assert.Equal(new[] { "控件注册失败，程序可能不能正常运行。\r\n请重新运行安装程序。", "出错了" }, said);
             Assert.True(opened);
         }
         finally
