@@ -747,7 +747,7 @@ namespace VideoPlayer
                 {
                     axHMMediaPlayer1.ExitFile();
                     _playSpeed = 0;
-                    btnPlay.Text = Language.Play;
+                    btnPlay.Text = new ComponentResourceManager(typeof(FormMain)).GetString("btnPlay.Text");
                     txtStatus.Text = string.Empty;
                     _playing = false;
                 }

@@ -129,15 +129,6 @@ namespace VideoPlayer.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 播放.
-        /// </summary>
-        internal static string Play {
-            get {
-                return ResourceManager.GetString("Play", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 正在播放.
         /// </summary>
         internal static string Playing {
